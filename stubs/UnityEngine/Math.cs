@@ -7,11 +7,7 @@ namespace UnityEngine
     {
         public float x, y;
 
-        public Vector2(float x, float y)
-        {
-            this.x = x;
-            this.y = y;
-        }
+        public Vector2(float x, float y) { this.x = x; this.y = y; }
 
         public static Vector2 up => new Vector2(0, 1);
         public static Vector2 down => new Vector2(0, -1);
@@ -34,12 +30,7 @@ namespace UnityEngine
     {
         public float x, y, z;
 
-        public Vector3(float x, float y, float z)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-        }
+        public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
     }
 
     // A 2D game turns only about z: z and w of the unit quaternion.
@@ -51,25 +42,15 @@ namespace UnityEngine
 
     public struct Rect
     {
-        public float x, y, width, height;
+        public float xMin, xMax, yMin;
 
-        public Rect(float x, float y, float width, float height)
-        {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
-        }
-
-        public float xMin => x;
-        public float xMax => x + width;
-        public float yMin => y;
+        public Rect(float x, float y, float width, float height) { xMin = x; xMax = x + width; yMin = y; }
     }
 
     public struct Bounds
     {
         public Vector3 min, size;
-        public Vector3 max => new Vector3(min.x + size.x, min.y + size.y, min.z + size.z);
+        public Vector3 max => new Vector3(min.x + size.x, min.y + size.y, 0);
     }
 
     public static class Mathf

@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
+    public enum ForceMode2D { Impulse }
 
     public class Rigidbody2D : Component
     {
@@ -25,7 +25,7 @@ namespace UnityEngine
         public void MovePosition(Vector2 position) => target = position;
 
         // Mass 1: an impulse is a change of velocity.
-        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += mode == ForceMode2D.Impulse ? force : force * Time.fixedDeltaTime;
+        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force;
 
         internal void Step()
         {
@@ -42,7 +42,7 @@ namespace UnityEngine
             position += velocity * Time.fixedDeltaTime;
             var now = box.bounds;
             // Lands on the highest solid box whose top its bottom crossed while falling.
-            var tops = Physics2D.Boxes()
+            var tops = SceneManager.All<BoxCollider2D>()
                 .Where(b => b.gameObject != gameObject && !b.isTrigger)
                 .Select(b => b.bounds)
                 .Where(b => b.min.x < now.max.x && b.max.x > now.min.x && b.max.y <= bottom + Physics2D.skin && b.max.y > now.min.y)
@@ -75,10 +75,7 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        internal Collision2D(Collider2D other)
-        {
-            collider = other;
-        }
+        internal Collision2D(Collider2D other) => collider = other;
 
         public Collider2D collider { get; }
         public GameObject gameObject => collider.gameObject;
@@ -106,14 +103,12 @@ namespace UnityEngine
         internal static readonly Vector2 gravity = new Vector2(0, -9.81f);
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
-        internal static List<BoxCollider2D> Boxes() => SceneManager.objects.SelectMany(o => o.components).OfType<BoxCollider2D>().ToList();
-
-        // The nearest box, on a layer in the mask, that the segment from the origin touches.
+                // The nearest box, on a layer in the mask, that the segment from the origin touches.
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
             var hit = new RaycastHit2D();
             float length = MathF.Sqrt(direction.x * direction.x + direction.y * direction.y), nearest = float.MaxValue;
-            foreach (var box in Boxes().Where(b => (layerMask & 1 << b.gameObject.layer) != 0))
+            foreach (var box in SceneManager.All<BoxCollider2D>().Where(b => (layerMask & 1 << b.gameObject.layer) != 0))
             {
                 float enter = 0, exit = distance / length;
                 var bounds = box.bounds;
@@ -140,8 +135,8 @@ namespace UnityEngine
         // Moves the bodies, then sends the messages of the contacts that begin this step.
         internal static void Step()
         {
-            foreach (var body in SceneManager.objects.SelectMany(o => o.components).OfType<Rigidbody2D>().ToList()) body.Step();
-            var boxes = Boxes();
+            foreach (var body in SceneManager.All<Rigidbody2D>()) body.Step();
+            var boxes = SceneManager.All<BoxCollider2D>();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)

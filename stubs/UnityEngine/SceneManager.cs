@@ -24,6 +24,8 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() => active;
 
+        internal static List<T> All<T>() => objects.SelectMany(o => o.components).OfType<T>().ToList();
+
         // Takes effect at the end of the frame, or at once between frames.
         public static void LoadScene(int sceneBuildIndex)
         {
@@ -61,14 +63,14 @@ namespace UnityEngine
             {
                 Time.time = ++frames * Time.deltaTime;
                 Input.NextFrame();
-                foreach (var behaviour in Behaviours().Where(b => !b.started))
+                foreach (var behaviour in SceneManager.All<MonoBehaviour>().Where(b => !b.started))
                 {
                     behaviour.started = true;
                     behaviour.Send("Start");
                 }
-                foreach (var behaviour in Behaviours().Where(b => b.started)) behaviour.Send("FixedUpdate");
+                foreach (var behaviour in SceneManager.All<MonoBehaviour>().Where(b => b.started)) behaviour.Send("FixedUpdate");
                 Physics2D.Step();
-                foreach (var behaviour in Behaviours().Where(b => b.started)) behaviour.Send("Update");
+                foreach (var behaviour in SceneManager.All<MonoBehaviour>().Where(b => b.started)) behaviour.Send("Update");
                 Object.RemoveDestroyed();
             }
             finally
@@ -77,7 +79,5 @@ namespace UnityEngine
             }
             SceneManager.LoadPending();
         }
-
-        static List<MonoBehaviour> Behaviours() => SceneManager.objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
     }
 }
