@@ -103,7 +103,7 @@ namespace UnityEngine
         internal static readonly Vector2 gravity = new Vector2(0, -9.81f);
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
-                // The nearest box, on a layer in the mask, that the segment from the origin touches.
+        // The nearest box, on a layer in the mask, that the segment from the origin touches.
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
             var hit = new RaycastHit2D();
