@@ -10,6 +10,7 @@ public class WaterBehavior : MonoBehaviour
     public Rigidbody2D rb;
 
     Vector2 startingPos;
+    float startingSpeed;
 
    private SpriteRenderer spriteRenderer;
     
@@ -18,6 +19,7 @@ public class WaterBehavior : MonoBehaviour
     {
          rb = GetComponent<Rigidbody2D>();
         startingPos = rb.position;
+        startingSpeed = speed;
         spriteRenderer = GetComponent<SpriteRenderer>();
     }
 
@@ -26,6 +28,7 @@ public class WaterBehavior : MonoBehaviour
         // Sets the body position directly, skipping interpolation, so the water jumps back at
         // once.
         rb.position = startingPos;
+        speed = startingSpeed;
     }
 
   
@@ -38,8 +41,7 @@ public class WaterBehavior : MonoBehaviour
     }
     private void Update()
     {
-        // Once the water reaches the boundary, speed becomes zero and stays zero; Respawn does not
-        // restore it.
+        // Once the water reaches the boundary, speed becomes zero until Respawn restores it.
         if (transform.position.y >= waterBoundary) speed = 0;
     }
 

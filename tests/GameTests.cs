@@ -185,6 +185,7 @@ public class GameTests
         Play("left 70", "wait 60");
         Assert.Contains("Collide with obstacle", TakeOutput());
         Assert.Equal(-8, water.transform.position.y);
+        Assert.Equal(1, water.GetComponent<WaterBehavior>().speed);
     }
 
     [Fact]
