@@ -22,7 +22,7 @@ public class EnemyTrigger : MonoBehaviour
     {
         if (other.tag == "Player")
         {
-            Debug.Log("gameObject.name");
+            Debug.Log(gameObject.name);
             // The flag is never cleared, so the enemy keeps moving each frame until it reaches the
             // goal.
             trapTriggered = true;

@@ -21,7 +21,7 @@ public class EnemyTrigger1 : MonoBehaviour
     {
         if (other.tag == "Player")
         {
-            Debug.Log("gameObject.name");
+            Debug.Log(gameObject.name);
             // One-way latch: later exits do not stop the chase.
             trapTriggered = true;
 

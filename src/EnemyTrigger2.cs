@@ -21,7 +21,7 @@ public class EnemyTrigger2 : MonoBehaviour
     {
         if (other.tag == "Player")
         {
-            Debug.Log("gameObject.name");
+            Debug.Log(gameObject.name);
             // One-way latch: once the player enters, the enemy keeps moving.
             trapTriggered = true;
 
