@@ -138,15 +138,15 @@ public class PlayerController : MonoBehaviour {
         Vector2 rectBottomRightPosition = new Vector2(colliderBounds.xMax, colliderBounds.yMin);
 
         // Two corner rays let the player count as grounded while only partly over an edge.
-        RaycastHit2D raycastHit2D = Physics2D.Raycast(rectBottomLeftPosition, Vector2.down, raycastDistance, raycastLayerMask);
+        RaycastHit2D leftRaycastHit = Physics2D.Raycast(rectBottomLeftPosition, Vector2.down, raycastDistance, raycastLayerMask);
         // The debug ray is drawn one unit long whatever raycastDistance is.
         Debug.DrawRay(rectBottomLeftPosition, Vector2.down, Color.magenta);
 
-        RaycastHit2D raycastHit1 = Physics2D.Raycast(rectBottomRightPosition, Vector2.down, raycastDistance, raycastLayerMask);
+        RaycastHit2D rightRaycastHit = Physics2D.Raycast(rectBottomRightPosition, Vector2.down, raycastDistance, raycastLayerMask);
         Debug.DrawRay(rectBottomRightPosition, Vector2.down, Color.magenta);
 
 
-        if (raycastHit2D.collider != null || raycastHit1.collider != null)
+        if (leftRaycastHit.collider != null || rightRaycastHit.collider != null)
         {
 
             // OnLanding runs only on the step the state goes from airborne to grounded.
@@ -164,15 +164,15 @@ public class PlayerController : MonoBehaviour {
         }
 
         // When both rays hit, the left collider wins.
-        if (raycastHit2D.collider != null)
+        if (leftRaycastHit.collider != null)
         {
 
-            return raycastHit2D.collider;
+            return leftRaycastHit.collider;
         }
-        if (raycastHit1.collider != null)
+        if (rightRaycastHit.collider != null)
         {
 
-            return raycastHit1.collider;
+            return rightRaycastHit.collider;
         }
         return null;
     }
